@@ -41,7 +41,7 @@ public class BackButton : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		// Escape leaves the shop the same way as clicking back.
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			StartCoroutine(goToGame());
 		}

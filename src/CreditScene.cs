@@ -21,9 +21,7 @@ public class CreditScene : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held, so this can start the fade coroutine more
-		// than once.
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			StartCoroutine( GoToMain() );
 		}

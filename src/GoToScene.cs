@@ -16,7 +16,7 @@ public class GoToScene : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			StartCoroutine( GoToMain() );
 		}

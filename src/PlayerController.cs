@@ -147,6 +147,8 @@ public class PlayerController : MonoBehaviour {
 			alive = false;
 			LevelManager.ChangeState(GameState.Dead);
         }
+		if (coll.CompareTag("Score") && LevelManager.state == GameState.Play)
+			LevelManager.score++;
     }
 
     /// <summary>

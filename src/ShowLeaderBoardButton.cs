@@ -8,6 +8,7 @@ public class ShowLeaderBoardButton : MonoBehaviour
 	// Use this for initialization
 	private void Start ()
 	{
+		PlayGamesPlatform.Activate ();
 	}
 	
 	// Update is called once per frame
