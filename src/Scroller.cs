@@ -44,7 +44,7 @@ public class Scroller : MonoBehaviour {
 			UpdatePosition();
 
 			// there's a limit to how far off the screen it goes
-			if(gameObject.transform.position.x == endPoint.position.x) {
+			if(this.alpha >= 1f) {
 				Spawn();
 			}
 			break;
@@ -53,7 +53,7 @@ public class Scroller : MonoBehaviour {
 		case GameState.WaitToPlay:
 			UpdatePosition();
 		
-			if(gameObject.transform.position.x == endPoint.position.x) {
+			if(this.alpha >= 1f) {
 				Spawn();
 			}
 			break;
@@ -61,7 +61,7 @@ public class Scroller : MonoBehaviour {
 		case GameState.Play:
 			UpdatePosition();
 		
-			if(gameObject.transform.position.x == endPoint.position.x) {
+			if(this.alpha >= 1f) {
 				Spawn();
 			}
 			break;
@@ -96,8 +96,8 @@ public class Scroller : MonoBehaviour {
 	void UpdatePosition() {
 		// calculate speed needed
 		float currentMovement = (Time.time - this.startTime) * this.speed;
-		// Alpha passes 1 once the trip time is over; Lerp clamps it, so x lands exactly on
-		// endPoint and the exact equality checks in Update trigger Spawn.
+		// Alpha passes 1 once the trip time is over; Lerp clamps it, so x lands on endPoint
+		// and the checks in Update trigger Spawn.
 		this.alpha = currentMovement / this.totalDistance;
 	
 		gameObject.transform.position = new Vector3(Mathf.Lerp(this.currentStart.x, 

@@ -168,14 +168,19 @@ public class GameTests
 	public void TheScrollerCarriesTheObstaclesAndStopsAtDeath()
 	{
 		Program.Do("load Game");
-		float least = 6f;
-		for (int frames = 0; frames < 205; frames++)
+		// From x = 6.1 the lerp ends a rounding step off x = -6.
+		GameObject.Find("SpawnPoint").transform.position = new Vector3(6.1f, 0f, 0f);
+		for (int trip = 0; trip < 2; trip++)
 		{
-			Program.Do("wait 0.02");
-			least = Math.Min(least, At("Obstacles").x);
+			float least = 6f;
+			for (int frames = 0; frames < 205; frames++)
+			{
+				Program.Do("wait 0.02");
+				least = Math.Min(least, At("Obstacles").x);
+			}
+			Assert.True(least < -5.9f);
+			Assert.True(At("Obstacles").x > 5.5f);
 		}
-		Assert.True(least < -5.9f);
-		Assert.True(At("Obstacles").x > 5.5f);
 		Program.Do("click PlayButton");
 		Program.Do("click TapToPlay");
 		Until(GameState.Dead);
