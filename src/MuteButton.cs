@@ -16,8 +16,6 @@ public class MuteButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		sprite = GetComponent<SpriteRenderer>();
-		for(var i=0;i<audioTarget.Length;i++){
-		}
 		// The icon follows the first source only, so audioTarget must be non-empty.
 		if(audioTarget[0].mute){
 			sprite.sprite = unmuteSprite;
