@@ -1,10 +1,8 @@
 using UnityEngine;
 using GooglePlayGames;
-using System;
 
 public class ShowLeaderBoardButton : MonoBehaviour
 {
-	private static Action<bool> ds;
 	// Use this for initialization
 	private void Start ()
 	{
